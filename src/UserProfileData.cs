@@ -113,7 +113,7 @@ public class UserProfileData : MonoBehaviour
 		
 		Animator anim = Player.GetComponent<Animator> ();
 		anim.runtimeAnimatorController = Resources.Load ("Players/Karatte") as RuntimeAnimatorController;
-		// Blend takes the 0-based index here but ItemButtonClicked passes the 1-based number.
+		// Blend takes the 0-based fighter index.
 		anim.SetFloat ("Blend", requiredIndex-1);
 		anim.Play ("PlayAction");
 		
@@ -251,7 +251,7 @@ public class UserProfileData : MonoBehaviour
 		
 		Animator anim = Player.GetComponent<Animator> ();
 		anim.runtimeAnimatorController = Resources.Load ("Players/Karatte") as RuntimeAnimatorController;
-		anim.SetFloat ("Blend", buttonNumber);
+		anim.SetFloat ("Blend", buttonNumber - 1);
 		anim.Play ("PlayAction");
 		if (DummyButtonColor != null) {
 		}
