@@ -223,7 +223,6 @@ namespace UnityEngine
 		{
 			assets[path] = new GameObject(path.Substring(path.LastIndexOf('/') + 1), false) { builder = build };
 		}
-		public static void RegisterAsset(string path, Object asset) { assets[path] = asset; }
 
 		public static void Run(float seconds) { for (float end = time + seconds - 1e-4f; time < end;) Step(); }
 		/// <summary>One frame: Start, Update, due invokes and coroutines, LateUpdate, destroys, scene load.</summary>
