@@ -33,9 +33,10 @@ public class AdTests : GameTest
 		AdController ads = Ads();
 		Assert.True(IronSource.Agent.isRewardedVideoAvailable());
 		Assert.True(Advertisement.isInitialized);
+		GameConstants.updateCoins(10);
 		AdConstants.currentState = AdConstants.States.OnRewarded;
 		ads.ChangeState();
-		Assert.Equal(AdConstants.rewardedVideoCoins, GameConstants.getCoins());
+		Assert.Equal(10 + AdConstants.rewardedVideoCoins, GameConstants.getCoins());
 		Assert.True(AdConstants.sawRewardedAd);
 		Assert.False(AdConstants.isRewardedAd);
 		Assert.Contains("[ironSource] rewarded video\nIron source ad reward given\n[Analytics] AdsServed {adType: IS-REWARDED}", Output);
