@@ -318,7 +318,7 @@ namespace UnityEngine
 
 		internal static Object Instantiate(Object original)
 		{
-			if (!(original is GameObject g)) { Object copy = original.CloneObject(); copy.name = original.name + "(Clone)"; return copy; }
+			GameObject g = (GameObject)original;
 			GameObject made = g.builder != null ? g.builder() : Clone(g, null);
 			made.name = g.name + "(Clone)";
 			made.SetActive(true);
