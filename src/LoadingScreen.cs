@@ -48,9 +48,10 @@ public class LoadingScreen : MonoBehaviour
             t += Time.deltaTime;
             yield return null;
         }
-        if (!AdConstants.shoudDisplayPolicies() && privacyok == false)
+        // While the privacy dialog is due and unanswered, its answer changes scene instead.
+        if (AdConstants.shoudDisplayPolicies() && privacyok == false)
             {
-                
+                yield break;
             }
 
         // The scene switch happens only when no coins dialog is due and no dialog has completed;

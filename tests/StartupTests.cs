@@ -17,8 +17,15 @@ public class StartupTests : GameTest
 	}
 
 	[Fact]
-	public void SplashStaysWhileTheCoinsDialogIsDueOrADialogFinished()
+	public void SplashStaysWhileAConsentDialogIsDueOrADialogFinished()
 	{
+		Load(0);
+		Host.Run(7);
+		Assert.Equal(0, Scene);
+
+		Host.Reset();
+		Game.Setup();
+		PlayerPrefs.SetInt("Rewarded_CoinsDialog", 0);
 		Load(0);
 		Host.Run(7);
 		Assert.Equal(0, Scene);
