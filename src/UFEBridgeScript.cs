@@ -38,18 +38,18 @@ public class UFEBridgeScript : MonoBehaviour
         state = UFEBridgeScript.MenuState.MAIN_MENU;
         // Captured before any menu moves the camera, and restored by mainMenuCalled and setCamera.
         initCam = Camera.main.transform.position;
-        // The first instance becomes the shared one and survives scene loads. A later copy
-        // destroys its own GameObject.
+        // The first instance becomes the shared one and survives scene loads, and makes the bridge.
+        // A later copy destroys its own GameObject and makes no bridge of its own.
         if (bInstance == null)
         {
             bInstance = this;
             GameObject.DontDestroyOnLoad(this.gameObject);
+            InstantiateUFEBridge();
         }
         else {
             GameObject.Destroy(this.gameObject);
                
         }
-        InstantiateUFEBridge();
 
          // The main menu opens either way. Only when there is no temporary player name are first
          // play flagged and ContinentLevel reset to 0.
