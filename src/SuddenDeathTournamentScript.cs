@@ -68,10 +68,10 @@ public class SuddenDeathTournamentScript : MonoBehaviour {
 			
 		}
 		
-		// enemyIndex is the match number plus one, so 6 means five rivals beaten.
-		if (UFEBridgeScript.instance.enemyIndex == 6)
+		// enemyIndex is the match number plus one, so 9 means all eight rivals beaten.
+		if (UFEBridgeScript.instance.enemyIndex == 9)
 			message.text = "Congratulations!!!\n You knocked out all rivals.";
-		else if (UFEBridgeScript.instance.enemyIndex < 7)
+		else if (UFEBridgeScript.instance.enemyIndex < 9)
 			message.text = "Knockout all enemies.";
 		else
 			message.text = "You are knocked out !!!";

@@ -24,6 +24,8 @@ public class MenuTests : GameTest
 		Load(1);
 		Assert.Same(bridge, UFEBridgeScript.instance);
 		Assert.Single(Host.world, g => g.GetComponent<UFEBridgeScript>() != null);
+		Assert.Single(Host.world, g => g.name == "UFE Bridge(Clone)");
+		Assert.Single(Host.world, g => g.name == "MainMenu(Clone)");
 	}
 
 	[Fact]
@@ -147,15 +149,17 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void KnockoutLadderStatusesAndLocksBelowAndAtEight()
+	public void KnockoutLadderStatusesLocksAndMessageBelowAndAtEight()
 	{
 		SuddenDeathTournamentScript ladder = Ladder(3);
 		Assert.Equal("KO KO KO PLAY locked locked locked locked", Statuses(ladder));
 		Assert.Equal("----LLLL", Locks(ladder));
 		Assert.Equal("3", ladder.totalKOTeamsLabel.text);
+		Assert.Equal("Knockout all enemies.", Ladder(6).message.text);
 		ladder = Ladder(8);
 		Assert.Equal("KO KO KO KO KO KO KO KO", Statuses(ladder));
 		Assert.Equal("--------", Locks(ladder));
+		Assert.Equal("Congratulations!!!\n You knocked out all rivals.", ladder.message.text);
 	}
 
 	[Fact]
