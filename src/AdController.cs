@@ -42,7 +42,7 @@ public class AdController : MonoBehaviour {
 
 	/// <summary>
 	/// Ad types of the test panel: 6 Unity video, 9 Unity rewarded video, 8, 10 and 12 an ironSource
-	/// rewarded video, the rest an ironSource interstitial while ads are on.
+	/// rewarded video, the rest the ad that AdConstants.currentState asks for.
 	/// </summary>
 	public void ShowAd (int type) {
 		if (type == 6) {
@@ -53,8 +53,8 @@ public class AdController : MonoBehaviour {
 		} else if (type == 8 || type == 10 || type == 12) {
 			AdConstants.isRewardedAd = true;
 			ironSource.ShowRewardedAd ();
-		} else if (AdConstants.shouldDisplayAds ()) {
-			ironSource.ShowInterstital ();
+		} else {
+			ChangeState ();
 		}
 	}
 

@@ -203,13 +203,13 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 				if (GameConstants.RankMapLevelNo == GameConstants.getUnlockedRankLevel ()) {
 					GameConstants.setUnlockedRankLevel (GameConstants.getUnlockedRankLevel () + 1);
 				}
-				instruction.text = "Level - " + GameConstants.MapLevelNo + " cleared";
+				instruction.text = "Level - " + GameConstants.RankMapLevelNo + " cleared";
 				mainMenuButton.SetActive (false);
 				WatchWonDialogue.SetActive (true);
 				StartCoroutine ("StarShow", (0));
 
 			} else {
-				instruction.text = "Level-" + GameConstants.MapLevelNo + " failed";
+				instruction.text = "Level-" + GameConstants.RankMapLevelNo + " failed";
 				Debug.Log ("level is failedddddddddddddd.....");
 				mainMenuButton.SetActive (true);
 				GenericSingletonClass<AnalyticsManager>.Instance.characterDeath(GameConstants.RankMapLevelNo, GameConstants.getCurrentPlayer() - 26);
@@ -339,6 +339,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 				GameConstants.SetStarsCount ("RankStars", GameConstants.RankMapLevelNo, 3);
 			}
 			GameConstants.updateCoins (GameConstants.getCoins () + randomCoins);
+			coinLabel.text = string.Empty + randomCoins;
 		}
 	}
 

@@ -59,7 +59,7 @@ public class TESTING : MonoBehaviour {
     }
     public void FacebookRewardedAd()
     {
-        AdConstants.currentState = AdConstants.States.OnMainMenu;
+        AdConstants.currentState = AdConstants.States.OnRewarded;
         GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd(1);
     }
 
