@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class UFEBridgeScript : MonoBehaviour
 {
-    public static UFEBridgeScript.MenuState state;
+    public static MenuState state;
     [HideInInspector]
     public int enemyIndex;
     static UFEBridgeScript bInstance;
@@ -17,7 +17,7 @@ public class UFEBridgeScript : MonoBehaviour
     {
         get
         {
-            return UFEBridgeScript.bInstance;
+            return bInstance;
         }
     }
 
@@ -35,7 +35,7 @@ public class UFEBridgeScript : MonoBehaviour
     Vector3 initCam;
     public void Awake()
     {   
-        state = UFEBridgeScript.MenuState.MAIN_MENU;
+        state = MenuState.MAIN_MENU;
         // Captured before any menu moves the camera, and restored by mainMenuCalled and setCamera.
         initCam = Camera.main.transform.position;
         // The first instance becomes the shared one and survives scene loads, and makes the bridge.
@@ -105,12 +105,12 @@ public class UFEBridgeScript : MonoBehaviour
 
     void InstantiateUFEBridge()
     {
-        UFEBridge = (Instantiate(Resources.Load("Prefabs/UFE Bridge")) as GameObject);
+        UFEBridge = Instantiate(Resources.Load("Prefabs/UFE Bridge")) as GameObject;
 
     }
     public void mainMenuCalled()
     {
-        state = UFEBridgeScript.MenuState.MAIN_MENU;
+        state = MenuState.MAIN_MENU;
         Camera.main.transform.position = initCam;
         // Menu entry points replace any existing bridge, so each menu starts from a new bridge
         // instance.
@@ -128,7 +128,7 @@ public class UFEBridgeScript : MonoBehaviour
     }
     public void versusMenuCalled()
     {
-        state = UFEBridgeScript.MenuState.VERSUS_MENU;
+        state = MenuState.VERSUS_MENU;
         UFE.StartPlayerVersusCpu();
     }
     public void GoToKnockoutModeScreen()
@@ -143,8 +143,8 @@ public class UFEBridgeScript : MonoBehaviour
             InstantiateUFEBridge();
         }
         // Player 1 is human and player 2 is the CPU in every single-player mode.
-        UFE.SetCPU((int)1, false);
-        UFE.SetCPU((int)2, true);
+        UFE.SetCPU(1, false);
+        UFE.SetCPU(2, true);
         UFE.gameMode = GameMode.KnockoutMode;
         // Knockout mode resumes the opponent from the stored match number.
         enemyIndex =UFEGameConstants.getKnockoutMatchNumber();
@@ -162,8 +162,8 @@ public class UFEBridgeScript : MonoBehaviour
         {
             InstantiateUFEBridge();
         }
-        UFE.SetCPU((int)1, false);
-        UFE.SetCPU((int)2, true);
+        UFE.SetCPU(1, false);
+        UFE.SetCPU(2, true);
         UFE.gameMode = GameMode.RankMode;
         Instantiate(Resources.Load("Menus/RankLevelMenu"));
 
@@ -179,8 +179,8 @@ public class UFEBridgeScript : MonoBehaviour
         {
             InstantiateUFEBridge();
         }
-        UFE.SetCPU((int)1, false);
-        UFE.SetCPU((int)2, true);
+        UFE.SetCPU(1, false);
+        UFE.SetCPU(2, true);
         UFE.gameMode = GameMode.MapMode;        
         // Unlocked counts of 8, 15, 22, 29 and 31 open the world map. Any other count opens the
         // continent menu for NestedgameMode, and if no mode matches, no menu opens.
@@ -232,7 +232,7 @@ public class UFEBridgeScript : MonoBehaviour
     }
     public void fightMenuCalled()
     {
-        state = UFEBridgeScript.MenuState.FIGHT_MENU;
+        state = MenuState.FIGHT_MENU;
         // Unlike the menu entry points, these methods create a bridge only when none exists, so
         // its selection state is kept.
         if (UFEBridge != null)
@@ -312,11 +312,11 @@ public class UFEBridgeScript : MonoBehaviour
     {
         // Prefab names must parse as integers, or int.Parse throws FormatException. Both indices
         // must be within selectableCharacters.
-        int ene = int.Parse(UFEBridge.GetComponent<CharacterSelectionScreen>().selectableCharacters[enemyIndex].characterPrefab.name.ToString());
-        int pjg = int.Parse(UFEBridge.GetComponent<CharacterSelectionScreen>().selectableCharacters[GameConstants.getCurrentPlayer()].characterPrefab.name.ToString());
+        int enemyPrefabNumber = int.Parse(UFEBridge.GetComponent<CharacterSelectionScreen>().selectableCharacters[enemyIndex].characterPrefab.name);
+        int playerPrefabNumber = int.Parse(UFEBridge.GetComponent<CharacterSelectionScreen>().selectableCharacters[GameConstants.getCurrentPlayer()].characterPrefab.name);
         // When the opponent uses the same prefab as the player, index 14 is used instead. Both
         // character lists then need at least 15 entries.
-        if (ene == pjg)
+        if (enemyPrefabNumber == playerPrefabNumber)
         {
             Debug.Log("///////////////////////alex1 " + enemyIndex);
 
@@ -333,15 +333,15 @@ public class UFEBridgeScript : MonoBehaviour
         // Only one preview exists at a time. The previous one is destroyed before the new one is
         // spawned.
         Destroy(enemyPrefab);
-        CharacterInfoEditor.CharacterInfo aaa = UFE.config.characters[enemyIndex];
+        CharacterInfoEditor.CharacterInfo enemyCharacter = UFE.config.characters[enemyIndex];
 
-        enemyPrefab = (UnityEngine.Object.Instantiate(aaa.characterPrefab) as GameObject);
+        enemyPrefab = Instantiate(enemyCharacter.characterPrefab) as GameObject;
 
         // Without a selection animation, the idle clip of the first move set is used, so moves
         // must not be empty.
-        AnimationClip action = (aaa.selectionAnimation != null) ? aaa.selectionAnimation : aaa.moves[0].basicMoves.idle.clip1;
+        AnimationClip action = (enemyCharacter.selectionAnimation != null) ? enemyCharacter.selectionAnimation : enemyCharacter.moves[0].basicMoves.idle.clip1;
 
-        if (aaa.animationType == MecanimControl.AnimationType.Legacy)
+        if (enemyCharacter.animationType == MecanimControl.AnimationType.Legacy)
         {
             Animation legacyAnimation = enemyPrefab.GetComponent<Animation>();
 
@@ -370,8 +370,8 @@ public class UFEBridgeScript : MonoBehaviour
             animatorOverride.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>("MC_Controller");
             animatorOverride["versus1"] = action;
 
-            selectionAnimator.avatar = aaa.avatar;
-            selectionAnimator.applyRootMotion = aaa.applyRootMotion;
+            selectionAnimator.avatar = enemyCharacter.avatar;
+            selectionAnimator.applyRootMotion = enemyCharacter.applyRootMotion;
             selectionAnimator.runtimeAnimatorController = animatorOverride;
             selectionAnimator.Play("versus1");
             // Tag, position, rotation and scale are set only for Mecanim previews. Legacy previews
