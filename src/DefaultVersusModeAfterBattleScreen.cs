@@ -73,7 +73,6 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 	/// </summary>
 	public IEnumerator INITSliders()
 	{
-		GameObject UI= GameObject.FindGameObjectWithTag ("UI");
 		yield return new WaitForSeconds (0f);
 		for (float i = 0; i <= 1.01f; i += .01f) {
 			SliderBar.value = i;
@@ -184,7 +183,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 				WatchWonDialogue.SetActive (true);
 	
 				// StarShow waits 3 s before showing stars and crediting coins.
-				StartCoroutine ("StarShow", (0));
+				StartCoroutine ("StarShow", 0);
 			} else {
 				instruction.text = "Level-" + GameConstants.MapLevelNo + " failed";
 				Debug.Log ("level is failedddddddddddddd.....");
@@ -206,7 +205,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 				instruction.text = "Level - " + GameConstants.RankMapLevelNo + " cleared";
 				mainMenuButton.SetActive (false);
 				WatchWonDialogue.SetActive (true);
-				StartCoroutine ("StarShow", (0));
+				StartCoroutine ("StarShow", 0);
 
 			} else {
 				instruction.text = "Level-" + GameConstants.RankMapLevelNo + " failed";
@@ -228,7 +227,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 		}
 
         // Scheduled in every mode. The prompt itself checks the result again after its delay.
-        StartCoroutine("Show5starMenu", (0));
+        StartCoroutine("Show5starMenu", 0);
 
 	}
 
@@ -390,7 +389,7 @@ public class DefaultVersusModeAfterBattleScreen : VersusModeAfterBattleScreen
 	}
 	public void OnCollectButtonClicked(){
 		// The header coin total refreshes at once, while the dialog closes 3 s later.
-		StartCoroutine ("waitForSometime", (0));
+		StartCoroutine ("waitForSometime", 0);
 		if (GameObject.FindGameObjectWithTag ("Header") != null) {
 			GameObject.FindGameObjectWithTag ("Header").GetComponent<HeaderMenuListener> ().updateCoins ();
 		}

@@ -40,7 +40,7 @@ public class IronSourceAdListener : MonoBehaviour
 		// callback in this class.
 		IronSourceConfig.Instance.setClientSideCallbacks(true);
 
-		string id = IronSource.Agent.getAdvertiserId();
+		IronSource.Agent.getAdvertiserId();
 
 		IronSource.Agent.validateIntegration();
 

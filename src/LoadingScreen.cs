@@ -27,8 +27,7 @@ public class LoadingScreen : MonoBehaviour
     void OnEnable()
     {
       
-        IEnumerator coroutine = CountDown(6.0f);
-        StartCoroutine(coroutine);
+        StartCoroutine(CountDown(6.0f));
     }
     IEnumerator CountDown(float time)
     {

@@ -11,7 +11,7 @@ public class TESTING : MonoBehaviour {
     /// <summary>
     /// Level counter sent with level analytics, starting at 1 and increased after each end event.
     /// </summary>
-    int anal = 1;
+    int analyticsLevel = 1;
 
 
     public void nextScene()
@@ -150,11 +150,11 @@ public class TESTING : MonoBehaviour {
     }
     public void sendLevelAnalyticsOnStart()
     {
-        AnalyticsManager.Instance.LevelStatus(AnalyticsManager.levelState.LEVEL_STARTED, anal);
+        AnalyticsManager.Instance.LevelStatus(AnalyticsManager.levelState.LEVEL_STARTED, analyticsLevel);
     }
     public void sendLevelAnalyticsOnEnd()
     {
-        AnalyticsManager.Instance.LevelStatus(AnalyticsManager.levelState.LEVEL_ENDED, anal);
+        AnalyticsManager.Instance.LevelStatus(AnalyticsManager.levelState.LEVEL_ENDED, analyticsLevel);
         // The counter goes up only after the end event, so start and end of one level report the
         // same number.
         addLevel();
@@ -162,7 +162,7 @@ public class TESTING : MonoBehaviour {
 
     void addLevel()
     {
-        anal++;
+        analyticsLevel++;
     }
     public void inAppPurchaseForRemoveAds()
     {
