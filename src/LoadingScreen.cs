@@ -9,7 +9,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class LoadingScreen : MonoBehaviour
 {
-    private int c ;
+    private int waitCalls ;
 
     
 
@@ -80,14 +80,14 @@ public class LoadingScreen : MonoBehaviour
     void wait()
     {
 
-        if (c == 0)
+        if (waitCalls == 0)
         {
             if (GameObject.FindGameObjectWithTag("UI"))
             {
               
             }
             
-            c++;
+            waitCalls++;
         }
     }
 

@@ -28,7 +28,7 @@ public class UserProfileData : MonoBehaviour
 	public Image PlayerImage;
 	public Image PointArrow;
 	public GameObject[] locks;
-	string name;
+	string playerName;
 	int age;
 	public GameObject Canvas;
 	public GameObject NewUnlockScreen;
@@ -85,7 +85,7 @@ public class UserProfileData : MonoBehaviour
 		mainCamera = GameObject.FindGameObjectWithTag("MainCamera").transform;
 	
 	
-		camInit = mainCamera.transform.position;
+		camInit = mainCamera.position;
 		camFace = new Vector3(-1.5f, 8, -15);
 		camShirt = new Vector3(-1.5f, 7, -15);
 		camLegs = new Vector3(-1.5f, 4, -15);
@@ -119,8 +119,8 @@ public class UserProfileData : MonoBehaviour
 		
 		Player.transform.localRotation = Quaternion.Euler (0, 140, 0);
 		// Starts the animator on the button that holds the current fighter's lock, two parents up.
-		locks[requiredIndex-1].transform.parent.transform.parent.GetComponent<Animator>().enabled = true;
-		DummyButtonColor=locks[requiredIndex-1].transform.parent.transform.parent.gameObject;
+		locks[requiredIndex-1].transform.parent.parent.GetComponent<Animator>().enabled = true;
+		DummyButtonColor=locks[requiredIndex-1].transform.parent.parent.gameObject;
 	}
 
 	public int RotatePlayer=5;
@@ -146,10 +146,10 @@ public class UserProfileData : MonoBehaviour
 	/// </summary>
 	public void okBtnClicked ()
 	{
-		name = nameLabel.text;
+		playerName = nameLabel.text;
 	
 		if (nameLabel.text != string.Empty) {
-			PlayerPrefs.SetString ("playerName", name);
+			PlayerPrefs.SetString ("playerName", playerName);
 		} else {
 		
 		}
@@ -243,7 +243,7 @@ public class UserProfileData : MonoBehaviour
 		}
 		// The old preview is destroyed before the new prefab loads so only one model sits under
 		// PlayerPostion.
-		Destroy(Player.gameObject);
+		Destroy(Player);
 		Player = Instantiate(Resources.Load("Players/"+buttonNumber)) as GameObject;
 		Player.transform.parent = PlayerPostion.transform;
 		Player.transform.localPosition = new Vector3 (0,0,0);
@@ -263,7 +263,7 @@ public class UserProfileData : MonoBehaviour
 	void InstantiatePlayer ()
 	{
 		GameObject playerInstance = Instantiate(Resources.Load ("Menus/PlayerMenu")) as GameObject;
-		playerInstance.transform.parent = transform.root.gameObject.transform;
+		playerInstance.transform.parent = transform.root;
 		playerInstance.transform.position = new Vector3 (-268.6f, -161.28f, -65.28f);
 		playerInstance.transform.localScale = new Vector3 (300, 300, 300);
 	}
