@@ -52,7 +52,7 @@ public class LanguagePanelManager : MonoBehaviour {
         // Invoke depends on this object staying alive, so once LoadScene unloads the scene,
         // waitoff may never run.
         Invoke("waitoff", 1.5f);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
 
 }

@@ -69,7 +69,7 @@ public class LoadingScreen : MonoBehaviour
 
     void SceneSwitch()
     {
-        UnityEngine.SceneManagement.SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
 
     }
 

@@ -79,7 +79,7 @@ public class PrivacyPolicyManager : MonoBehaviour {
         PlayerPrefs.SetInt("Rewarded_CoinsDialog", 0);
         PlayerPrefs.Save();
         Invoke("waitoff", 1.5f);
-        UnityEngine.SceneManagement.SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex + 1);
     }
     public void noButtonClicked()
     {
